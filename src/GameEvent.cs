@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class GameEvent : MonoBehaviour
+{
+    public abstract void execute();
+}
