@@ -1,0 +1,4 @@
+public enum ButtonState {
+    NOT_PRESSED,
+    PRESSED
+}

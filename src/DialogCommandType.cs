@@ -1,0 +1,19 @@
+public enum DialogCommandType
+{
+    WAIT,
+    MOVE,
+    SCROLL,
+    WAIT_FOR_SCROLLING,
+    WAIT_FOR_PLAYER,
+    SHOW_SPRITE,
+    HIDE_SPRITE,
+    FADE_OUT,
+    FADE_IN,
+    WAIT_FOR_FADING,
+    START_ANIMATION,
+    STOP_ANIMATION,
+    TEXT_ON_PAGE,
+    TEXT_ON_SCREEN,
+    TEXT,
+    GAME_EVENT
+}

@@ -1,0 +1,6 @@
+public enum GameDifficulty {
+    NOT_SET,
+    EASY,
+    NORMAL,
+    HARD
+}

@@ -1,0 +1,4 @@
+public enum GameRules {
+    NOT_SET,
+    BEST_OF_3
+}

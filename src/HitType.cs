@@ -1,0 +1,8 @@
+public enum HitType {
+    NONE,
+    HIGH,
+    MID,
+    KNOCKBACK_HIGH,
+    KNOCKBACK_MID,
+    BLOCKING
+}

@@ -1,0 +1,6 @@
+public enum PageAnchor
+{
+    LEFT,
+    CENTER,
+    RIGHT
+}
