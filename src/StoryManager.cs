@@ -85,6 +85,9 @@ public class StoryManager : MonoBehaviour {
 		case DialogCommandType.STOP_ANIMATION:
 			pageManager.stopAnimation();
 			break;
+		case DialogCommandType.GAME_EVENT:
+			command.gameEvent.execute();
+			break;
 		case DialogCommandType.WAIT_FOR_SCROLLING:
 		case DialogCommandType.WAIT:
 		case DialogCommandType.WAIT_FOR_FADING:
