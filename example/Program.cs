@@ -17,8 +17,13 @@ public static class Program {
     public static void Main(string[] args) {
         start(args.Length > 0 ? args[0] : "MainMenu");
         string line;
-        while (!Host.quit && (line = Console.ReadLine()) != null)
-            run(line);
+        while (!Host.quit && (line = Console.ReadLine()) != null) {
+            try {
+                run(line);
+            } catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+                Console.WriteLine("Can't do: " + line);
+            }
+        }
     }
 
     public static void start(string scene) {
@@ -40,8 +45,7 @@ public static class Program {
         if (words[0] == "wait") {
             frames(int.Parse(words[1]));
         } else if (words[0] == "key" && words.Length == 3) {
-            foreach (string key in words[1].Split(','))
-                Host.keys.Add(Enum.Parse<KeyCode>(key));
+            Host.keys.UnionWith(words[1].Split(',').Select(Enum.Parse<KeyCode>).ToArray());
             frames(int.Parse(words[2]));
             Host.keys.Clear();
         } else if (words[0] == "click" && aim(words.Skip(1).ToArray())) {
