@@ -43,10 +43,10 @@ namespace UnityEngine {
                 ImageResult image = ImageResult.FromMemory(File.ReadAllBytes(file), ColorComponents.RedGreenBlueAlpha);
                 Texture2D texture = new Texture2D(image.Width, image.Height);
                 Color[] colors = new Color[image.Width * image.Height];
+                byte[] d = image.Data;
                 for (int y = 0; y < image.Height; y++)
                     for (int x = 0; x < image.Width; x++) {
                         int i = ((image.Height - 1 - y) * image.Width + x) * 4;
-                        byte[] d = image.Data;
                         colors[y * image.Width + x] = new Color(d[i] / 255f, d[i + 1] / 255f, d[i + 2] / 255f, d[i + 3] / 255f);
                     }
                 texture.SetPixels(colors);
