@@ -38,8 +38,7 @@ public class GameTests {
         Play.run("click Single match", "click Fightmaster", "click Normal");
         Assert.Equal("Fightmaster", Scenes.gameSettings.playerA.name);
         Assert.True(Play.until(() => Play.shows("VS"), 5));
-        for (int i = 0; i < 400 && Host.level == "Game"; i++)
-            Play.run("key RightArrow,Z 30");
+        Play.fightToTheEnd();
         Assert.Equal("MainMenu", Host.level);
         GameSettings match = Scenes.gameSettings;
         Assert.True(match.playerAwins == 2 || match.playerBwins == 2);

@@ -41,6 +41,12 @@ static class Play {
         Assert.True(until(() => Scenes.gameExecution.gameIsRunning(), 600));
     }
 
+    /* Walks up and punches, a second at a time, until the match is over and another scene is loaded. */
+    public static void fightToTheEnd() {
+        for (int i = 0; i < 400 && Host.level == "Game"; i++)
+            run("key RightArrow,Z 30");
+    }
+
     public static MachineInterpreter player => Scenes.gameFlow.collisionDetector.playerA;
     public static MachineInterpreter opponent => Scenes.gameFlow.collisionDetector.playerB;
 

@@ -63,8 +63,7 @@ public class TournamentTests {
         Assert.False(Play.shows("Easy"));
         Assert.Equal(GameDifficulty.EASY, Scenes.gameSettings.gameDifficulty);
         Assert.Equal("Mortlock", Scenes.gameSettings.playerB.name);
-        for (int i = 0; i < 400 && Host.level == "Game"; i++)
-            Play.run("key RightArrow,Z 30");
+        Play.fightToTheEnd();
         Assert.Equal("Tournament", Host.level);
         int won = Scenes.gameSettings.playerAwins, lost = Scenes.gameSettings.playerBwins;
         Assert.True(won == 2 || lost == 2);
