@@ -87,6 +87,8 @@ public class CollisionDetector : MonoBehaviour {
 	private void attackHit() {
 		HitType htA = playerA.mState.hitType;
 		HitType htB = playerB.mState.hitType;
+		float damageA = playerA.mState.attackDamage;
+		float damageB = playerB.mState.attackDamage;
 		
 		
 		if(htA == HitType.HIGH && playerB.mState != playerB.cSM.hitHigh) {
@@ -109,7 +111,7 @@ public class CollisionDetector : MonoBehaviour {
 			playerA.goToState(gameExecution.gameFlow.gameSettings.playerA.knockbackMid);
 		}
 		
-		gameExecution.playerHit(playerB.mState.attackDamage, playerA.mState.attackDamage);
+		gameExecution.playerHit(damageB, damageA);
 	}
 	
 	

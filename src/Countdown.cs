@@ -25,7 +25,7 @@ public class Countdown : MonoBehaviour {
 
     void OnGUI() {
 
-        if (!active)
+        if (!active || Event.current.type != EventType.Repaint)
             return;
         string text = string.Empty;
         if (startDelay < 2) {

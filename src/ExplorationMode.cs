@@ -46,7 +46,7 @@ public class ExplorationMode : MonoBehaviour
 
     private void doNavigation()
     {
-        if (GUI.RepeatButton(navigationPadRect, navigationPad))
+        if (GUI.RepeatButton(navigationPadRect, navigationPad) && Event.current.type == EventType.Repaint)
         {
             float middleX = navigationPadRect.x + navigationPadRect.width / 2;
             float middleY = navigationPadRect.y + navigationPadRect.height / 2;

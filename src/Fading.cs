@@ -20,7 +20,7 @@ public class Fading : MonoBehaviour
 
     public void OnGUI()
     {
-        if (!fadeIn && !fadeOut)
+        if ((!fadeIn && !fadeOut) || Event.current.type != EventType.Repaint)
             return;
 
         if (fadeIn)

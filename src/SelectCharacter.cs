@@ -70,7 +70,8 @@ public class SelectCharacter : MonoBehaviour {
             GUI.contentColor = fadeColor;
             GUI.backgroundColor = fadeColor;
             GUI.color = fadeColor;
-            fadeColor.a -= 0.5f*Time.deltaTime;
+            if (Event.current.type == EventType.Repaint)
+                fadeColor.a -= 0.5f*Time.deltaTime;
             if (fadeColor.a <= 0) {
                 if (GameSettings.gameMode == GameMode.SINGLE_MATCH)
                     Application.LoadLevel("Game");

@@ -126,9 +126,11 @@ public class StoryManager : MonoBehaviour {
 			}
 			break;	
 		case DialogCommandType.WAIT_FOR_PLAYER:
-			if(Input.GetMouseButton(0) || 
+			if((!mouseButtonState && Input.GetMouseButton(0)) || 
 		    	Input.touchCount > 0){
 				dialogCommand = null;
+			} else if(mouseButtonState && !Input.GetMouseButton(0)) {
+				mouseButtonState = false;
 			}
 			break;	
 		case DialogCommandType.WAIT_FOR_FADING:

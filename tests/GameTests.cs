@@ -38,6 +38,9 @@ public class GameTests {
         Play.run("click Single match", "click Fightmaster", "click Normal");
         Assert.Equal("Fightmaster", Scenes.gameSettings.playerA.name);
         Assert.True(Play.until(() => Play.shows("VS"), 5));
+        Assert.True(Play.until(() => Play.shows("3"), 300));
+        Play.run("wait 110");
+        Assert.True(Play.shows("3"));
         Play.fightToTheEnd();
         Assert.Equal("MainMenu", Host.level);
         GameSettings match = Scenes.gameSettings;
@@ -123,6 +126,14 @@ public class GameTests {
         Assert.True(Play.until(() => Play.player.mState == a.standingIdle, 15));
         Assert.True(Play.player.charAnim.positionX < 0.45f);
         Assert.Equal(72, Play.health("A"));
+
+        Play.player.charAnim.positionX = 0.45f;
+        Play.player.goToState(a.standingIdle.Red);
+        Play.opponent.goToState(Play.opponent.cSM.standingIdle.Red);
+        Assert.True(Play.until(() => Play.player.mState == a.hitHigh, 10));
+        Assert.Same(Play.opponent.cSM.hitHigh, Play.opponent.mState);
+        Assert.Equal(62, Play.health("A"));
+        Assert.Equal(90, Play.health("B"));
     }
 
     [Fact]

@@ -40,8 +40,12 @@ public class StoryTests {
 
         Play.run("click The school gate");
         Assert.True(Play.shows("The bell rings."));
+        Host.mouseHeld = true;
         Play.run("click The bell rings.", "wait 30");
         Assert.Empty(Host.texts);
+        Assert.False(Story.fading.isFading());
+        Host.mouseHeld = false;
+        Play.run("wait 1");
         Assert.False(Story.fading.isFading());
 
         Play.run("click 500 300");
@@ -92,7 +96,7 @@ public class StoryTests {
         Play.run("hold 950 502 30");
         Assert.Equal(start, pageX, 3);
         Play.run("hold 1010 502 30");
-        Assert.True(pageX > start);
+        Assert.Equal(start + 0.16f, pageX, 2);
         Play.run("hold 1010 502 200");
         Rect view = Story.pageManager.screenPosition();
         Assert.Equal(0.9f, view.x + view.width, 3);

@@ -1,5 +1,5 @@
 /* Stand-in for Unity's immediate mode GUI and GUITexture. Nothing is rendered: the texts that Label, Box
- * and Button draw are kept for the frame (Host.texts), and buttons take the host's mouse. */
+ * and Button draw in the Repaint event are kept for the frame (Host.texts), and buttons take the host's mouse. */
 namespace UnityEngine {
     public class GUI {
         public static Color color = Color.white;
@@ -36,7 +36,7 @@ namespace UnityEngine {
         }
 
         private static void draw(Rect position, string text) {
-            if (!string.IsNullOrEmpty(text))
+            if (Event.current.type == EventType.Repaint && !string.IsNullOrEmpty(text))
                 Host.texts.Add((position, text));
         }
     }
@@ -61,6 +61,7 @@ namespace UnityEngine {
     }
 
     public enum EventType {
+        Layout,
         Repaint,
         repaint = Repaint
     }

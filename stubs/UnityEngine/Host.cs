@@ -1,6 +1,7 @@
 /* Stand-in for the Unity player that runs the scripts: the host (example/ or a test) builds the scenes,
  * feeds the mouse and keys, and runs frames. A frame: every live, enabled MonoBehaviour gets Start once,
- * then Update, then OnGUI in Repaint; an exception in a callback is printed and the frame goes on. */
+ * then Update, then OnGUI twice, in a Layout and in a Repaint event, as Unity calls it at least; an exception
+ * in a callback is printed and the frame goes on. */
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -45,9 +46,12 @@ namespace UnityEngine {
                 if (runs(c) && c.started)
                     call(c, "Update");
             texts.Clear();
-            foreach (Component c in live)
-                if (runs(c) && c.started)
-                    call(c, "OnGUI");
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
+                Event.current.type = type;
+                foreach (Component c in live)
+                    if (runs(c) && c.started)
+                        call(c, "OnGUI");
+            }
             clicked = false;
             clickTaken = false;
             if (nextLevel != null)
