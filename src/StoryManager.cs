@@ -126,11 +126,10 @@ public class StoryManager : MonoBehaviour {
 			}
 			break;	
 		case DialogCommandType.WAIT_FOR_PLAYER:
-			if((!mouseButtonState && Input.GetMouseButton(0)) || 
-		    	Input.touchCount > 0){
+			if(Input.touchCount > 0){
 				dialogCommand = null;
-			} else if(mouseButtonState && !Input.GetMouseButton(0)) {
-				mouseButtonState = false;
+			} else {
+				waitForUserInput();
 			}
 			break;	
 		case DialogCommandType.WAIT_FOR_FADING:
