@@ -7,9 +7,6 @@ public class CollisionDetector : MonoBehaviour {
 	
 	public GameExecution gameExecution;
 	
-	public CollisionDetector() {
-	} 
-	
 	/* Method that detects collission between characters*/
 	public void Update() {
 		if(playerA == null || playerB == null) {

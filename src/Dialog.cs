@@ -6,10 +6,6 @@ public class Dialog
 {
     private Queue<DialogCommand> kommandoer = new Queue<DialogCommand>();
 
-    public Dialog()
-    {
-    }
-
     public DialogCommand nextCommand()
     {
         try

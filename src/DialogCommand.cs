@@ -13,8 +13,4 @@ public class DialogCommand
     public Color textColor;
     public Color strokeColor;
     public GameEvent gameEvent;
-
-    public DialogCommand()
-    {
-    }
 }

@@ -9,10 +9,6 @@ public class DialogGUI : MonoBehaviour
     public Texture grayOutTexture;
     public GUIStyle tekstBoxNavnStyle;
 
-    public DialogGUI()
-    {
-    }
-
     void Start()
     {
         tekstBoxNavnStyle.fontSize = (int)(Screen.height * 0.03);

@@ -3,9 +3,6 @@ using UnityEngine;
 namespace SchoolgirlFighting {
 	public class QuitGameButton : MonoBehaviour {
 		
-		public QuitGameButton() {
-		}
-		
 		/* Invoces when a dfControl is clicked. */
 		public void OnClick(dfControl control, dfMouseEventArgs mouseEvent) {
 			Application.Quit();

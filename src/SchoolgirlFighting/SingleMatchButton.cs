@@ -3,9 +3,6 @@ using UnityEngine;
 namespace SchoolgirlFighting {
 	public class SingleMatchButton : MonoBehaviour {
 		
-		public SingleMatchButton() {
-		}
-		
 		/* Method that is invoced when a dfControl is clicked */
 		public void OnClick(dfControl control, dfMouseEventArgs mouseEvent) {
 			Application.LoadLevel("SelectCharacter");
