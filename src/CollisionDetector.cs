@@ -137,7 +137,7 @@ public class CollisionDetector : MonoBehaviour {
 		}
 		
 		int textureSize = (int) Mathf.Sqrt(maskA.Length);
-		float inv = ((float)textureSize*2)/(float)characterSize;
+		float inv = ((float)textureSize*2)/characterSize;
 		overlap = (int) (overlap*inv);
 		
 		for(int x = 0; x < overlap; x++) {

@@ -69,6 +69,6 @@ public class Fading : MonoBehaviour
 
     public bool isFading()
     {
-        return (fadeIn || fadeOut == true);
+        return (fadeIn || fadeOut);
     }
 }

@@ -24,8 +24,7 @@ public class StoryManager : MonoBehaviour {
 			handleDialogCommand();
 		}
 		if (dialogCommand == null && dialog != null) {
-			bool b = false;
-			b = executeDialog();
+			bool b = executeDialog();
 			while(b) {
 				print(b);
 				b = executeDialog();
