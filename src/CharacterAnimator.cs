@@ -32,9 +32,9 @@ public class CharacterAnimator : MonoBehaviour {
 		
 		/* Calculate the frame to show. */
 		if(anim.getFps() > 0){
-			float mspf = 1/anim.getFps(); /* milliseconds per frame */
+			float spf = 1/anim.getFps(); /* seconds per frame */
 			
-			frame = (int) (animTime / mspf);
+			frame = (int) (animTime / spf);
 		}
 		if(!anim.isLooped() && frame >= anim.antallFrames()){
 			frame = anim.antallFrames() - 1;
@@ -42,9 +42,9 @@ public class CharacterAnimator : MonoBehaviour {
 		}
 		
 		/* The horizontal movement */ 
-		float moveMspf = 1/anim.getFps();
+		float moveSpf = 1/anim.getFps();
 		
-		float horMovement = Time.deltaTime * af.getHorizontalMovement()/moveMspf;
+		float horMovement = Time.deltaTime * af.getHorizontalMovement()/moveSpf;
 		if((!flipHorizontally && horMovement > 0) || (flipHorizontally && horMovement > 0)){
 			if(collisionDetector.checkCharacterCollision()){
 				horMovement = 0;
